@@ -84,15 +84,10 @@ namespace BibliographicLint.BLint {
 				}
 				m_blParagraphs.Add(blParagraph);
 			} else if (blParagraph.CheckItem("【書類名】")) {
-				// The null terminator lets CheckItem close any pending child bibliography before
-				// the buffer is reused for the new 【書類名】.
-				m_blParagraphs.Add(null);								//	文章終了を合図する
-				SetBlList(m_blParagraphs[0].記載);
-				blItemList = GetItemList ( m_blParagraphs);				//	 blParagraph1のリストを調べる
-				CheckItemList(m_blParagraphs);							//	 文章単位のチェック
-				CheckMandatory();										//	 必須項目のチェック
-				this.subBibliography = null;
-				m_blParagraphs.Clear ();								//	 文章単位のライブラリを使った処理を終了する
+				// Ends the document as the null terminator does: a nested document still in the
+				// second buffer is checked first, then the main buffer, before it is reused for the
+				// new 【書類名】.
+				SetBlParagraph(null);									//	文章終了を合図する
 				m_blParagraphs.Add(blParagraph);						//	 文章バッファに格納する
 			} else if(m_blParagraphs2.Count > 0 ) {
 				m_blParagraphs2.Add(blParagraph);
@@ -355,11 +350,10 @@ namespace BibliographicLint.BLint {
 								if (app != null) {
 									if (app.m_tj != null && app.m_tj.m_error == app.m_tj.e_NONE) {
 										blItem.m_blparagraph.AddComment(blItem.記載領域,"OK 登録案件", WdColor.wdColorLightTurquoise);
-										// Keeps the first four characters, drops the one at index
-										// 4 and appends the rest. For example, "2020012345" gives
-										// "特願2020-12345". This becomes the number the later 【発送番号】
-										// lookup uses.
-										m_出願番号 = "特願" + app.m_tj.m_data.applicationNumber.Substring(0, 4) + "-" + app.m_tj.m_data.applicationNumber.Substring(5);
+										// The year, a hyphen and the six-digit serial: "2020012345"
+										// gives "特願2020-012345". This becomes the number the later
+										// 【発送番号】 lookup uses.
+										m_出願番号 = "特願" + app.m_tj.m_data.applicationNumber.Substring(0, 4) + "-" + app.m_tj.m_data.applicationNumber.Substring(4);
 									}else {
 										blItem.m_blparagraph.AddComment(blItem.記載領域,"?? 登録されていません。", WdColor.wdColorRed);
 									}
