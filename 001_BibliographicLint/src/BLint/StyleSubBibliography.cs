@@ -7,8 +7,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 
-using App_JPO_WpAPI;
-using JpoAPI_Json.JpoAPI_JSON;
 using BibliographicLint.BLint;
 using BibliographicLint.WrapJpoApi;
 

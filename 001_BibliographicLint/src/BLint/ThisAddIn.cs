@@ -10,10 +10,8 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Word;
 using Microsoft.Office.Tools.Word;
-using Microsoft.Office.Core;
 using Microsoft.VisualBasic;
 using Word = Microsoft.Office.Interop.Word;
-using Office = Microsoft.Office.Core;
 
 
 namespace BibliographicLint.BLint
@@ -390,6 +388,14 @@ namespace BibliographicLint.BLint
             this.項目番号 = 0;
 
             this.m_法域 = "";
+        }
+
+        public BlItem(string a項目パターン) : this(a項目パターン, "", true)
+        {
+        }
+
+        public BlItem(string a項目パターン, string aパターン) : this(a項目パターン, aパターン, true)
+        {
         }
 
         public BlItem(string a項目パターン, bool a必須)
