@@ -91,6 +91,13 @@ namespace Tests
 
         public string Print() => WordHost.Program.Print(Document);
 
+        /// <summary>The shading of the first place where the text stands.</summary>
+        public Word.WdColor ShadingOf(string text)
+        {
+            int start = Document.Range().Text.IndexOf(text);
+            return Document.Range(start, start + text.Length).Shading.BackgroundPatternColor;
+        }
+
         /// <summary>The messages of the comments anchored on text.</summary>
         public string[] CommentsOn(string text) => Document.Comments.Where(c => c.Scope.Text == text).Select(c => c.Text).ToArray();
     }
