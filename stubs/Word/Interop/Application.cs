@@ -104,16 +104,14 @@ namespace Microsoft.Office.Interop.Word
         public void ClearFormatting() { }
 
         /// <summary>
-        /// Looks for FindText (or Text) inside the selection. wdReplaceAll replaces every
-        /// occurrence, wdReplaceOne the first; with no replacement the selection moves to the
-        /// first occurrence. Returns whether anything was found.
+        /// Replaces every occurrence of FindText (or Text) inside the selection with ReplaceWith (or
+        /// Replacement.Text), as wdReplaceAll does. Returns whether anything was found.
         /// </summary>
         public bool Execute(object FindText = null, object ReplaceWith = null, object Replace = null)
         {
             Document document = selection.Document;
             string find = Decode(FindText == null ? Text : FindText.ToString());
             string replacement = Decode(ReplaceWith == null ? Replacement.Text : ReplaceWith.ToString());
-            WdReplace mode = Replace == null ? WdReplace.wdReplaceNone : (WdReplace)Convert.ToInt32(Replace);
             if (document == null || find.Length == 0)
             {
                 return false;
@@ -123,28 +121,14 @@ namespace Microsoft.Office.Interop.Word
             while (at >= 0 && at + find.Length <= selection.End)
             {
                 found.Add(at);
-                if (mode != WdReplace.wdReplaceAll)
-                {
-                    break;
-                }
                 at = document.Text.IndexOf(find, at + find.Length, StringComparison.Ordinal);
-            }
-            if (found.Count == 0)
-            {
-                return false;
-            }
-            if (mode == WdReplace.wdReplaceNone)
-            {
-                selection.Start = found[0];
-                selection.End = found[0] + find.Length;
-                return true;
             }
             // From the last occurrence back, so the earlier positions stay valid.
             for (int i = found.Count - 1; i >= 0; i--)
             {
                 document.Replace(found[i], find.Length, replacement);
             }
-            return true;
+            return found.Count > 0;
         }
 
         /// <summary>Word's special codes ^p (paragraph mark) and ^l (manual line break).</summary>
