@@ -80,6 +80,20 @@ namespace Tests
         }
 
         [Fact]
+        public void TheFeeItemsReadInsideTheRegistrationNumberAreNotMissingAtTopLevel()
+        {
+            Session session = Check("【書類名】特許料納付書\n【提出日】令和８年１２月１日\n【あて先】特許庁長官殿\n【特許番号】特許第７０１２３４５号\n"
+                + "【請求項の数】５\n【納付年分】第４年分\n【納付金額】４２６００\n【特許権者】\n【氏名又は名称】株式会社テスト工業\n"
+                + "【特許料の表示】\n【予納台帳番号】９８７６５４\n【納付金額】４２６００\n"
+                + "【書類名】実用新案登録料納付書\n【提出日】令和８年１２月１日\n【あて先】特許庁長官殿\n【実用新案登録番号】実用新案登録第６０００００１号\n"
+                + "【請求項の数】３\n【納付年分】第４年分\n【納付金額】１２０００\n【実用新案権者】\n【氏名又は名称】株式会社テスト工業\n"
+                + "【登録料の表示】\n【予納台帳番号】９８７６５４\n【納付金額】１２０００\n");
+
+            Assert.DoesNotContain(session.Document.Comments, c => c.Text.Contains("欠落"));
+            Assert.Equal(new[] { "OK 登録案件" }, session.CommentsOn("特許第７０１２３４５号"));
+        }
+
+        [Fact]
         public void ACharacterOutsideJisX0208IsMarkedWhereItStands()
         {
             Session session = Check("【書類名】要約書\n【要約】\n【課題】①の工程\n髙い精度\n【解決手段】高いＡＢＣ\n【選択図】なし\n");

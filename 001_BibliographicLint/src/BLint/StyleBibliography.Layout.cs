@@ -687,7 +687,7 @@ namespace BibliographicLint.BLint {
 					blItem.親項目 = true;
 					blItemList.Add(blItem);
 
-					// Optional here: right after 【特許番号】 it is read inside that nested section.
+					// 【請求項の数】 and 【納付年分】 are optional here: right after 【特許番号】 they are read inside that nested section.
 					blItem = new BlItem("【請求項の数】", "^[０-９0-9]+$", false);
 					blItem.ガイド = "請求項の数は数字で記載してください。";
 					blItemList.Add(blItem);
@@ -707,7 +707,7 @@ namespace BibliographicLint.BLint {
 					blItem.重複可 = true;
 					blItemList.Add(blItem);
 
-					blItem = new BlItem("【納付年分】", @"^[\S\s]+$");
+					blItem = new BlItem("【納付年分】", @"^[\S\s]+$", false);
 					blItemList.Add(blItem);
 
 					blItem = new BlItem("【特許料の表示】");
@@ -760,7 +760,7 @@ namespace BibliographicLint.BLint {
 					blItem.重複可 = true;
 					blItemList.Add(blItem);
 
-					blItem = new BlItem("【納付年分】", @"^[\S\s]+$");
+					blItem = new BlItem("【納付年分】", @"^[\S\s]+$", false);
 					blItemList.Add(blItem);
 
 					blItem = new BlItem("【登録料の表示】");
