@@ -128,6 +128,15 @@ namespace Tests
         }
 
         [Fact]
+        public void AnApplicationNumberOrDivisionWithNoTextDoesNotStopTheCheck()
+        {
+            Session session = Check(意見書 + "【事件の表示】\n【出願番号】\n" + 出願人
+                + 意見書 + "【事件の表示】\n【国際出願番号】ＰＣＴ／ＪＰ２０２０／０１２３４５\n【出願の区分】\n" + 出願人);
+
+            Assert.Equal(new[] { "OK 株式会社テスト工業の識別番号", "OK 株式会社テスト工業の識別番号" }, session.CommentsOn("０００００１２３４"));
+        }
+
+        [Fact]
         public void ApplicantsAndAgentsAreCheckedAgainstTheCaseThenByNumberAndName()
         {
             Session onCase = Check(意見書 + 事件 + "【特許出願人】\n【識別番号】０００００５６７８\n【氏名又は名称】株式会社テスト工業\n"

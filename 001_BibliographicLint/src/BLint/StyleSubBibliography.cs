@@ -3213,7 +3213,7 @@ namespace BibliographicLint.BLint
                             // Stored here and carried up by SetBlParagraph, so applicant and agent
                             // sections created afterwards can check their entries against this
                             // application.
-                            m_出願番号 = blItem.記載領域.Text;
+                            m_出願番号 = blItem.記載;
                             using (AppProgress appProgress = new AppProgress(m_出願番号))
                             {
                                 // e_NONE means the application was found. Every other result,
@@ -3238,7 +3238,7 @@ namespace BibliographicLint.BLint
                     BlItem blItemDivision = GetItem("【出願の区分】");
                     if (blItemDivision != null)
                     {
-                        m_出願の区分 = blItemDivision.記載領域.Text;
+                        m_出願の区分 = blItemDivision.記載;
                     }
 
                     break;
