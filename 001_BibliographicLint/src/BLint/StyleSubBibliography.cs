@@ -1851,8 +1851,8 @@ namespace BibliographicLint.BLint
                     if (CheckItem(a主項目, "【手続補正([０-９0-9]+)】"))
                     {
                         blItemList = new List<BlItem>();
-                        blItem.項目名 = "手続補正番号";
                         blItem = new BlItem(a主項目);
+                        blItem.項目名 = "手続補正番号";
                         blItem.ガイド = "";
                         blItemList.Add(blItem);
 
@@ -2164,8 +2164,8 @@ namespace BibliographicLint.BLint
                         // Translation correction, with the same shape as the amendment block but
                         // using 訂正 items.
                         blItemList = new List<BlItem>();
-                        blItem.項目名 = "誤訳訂正番号";
                         blItem = new BlItem(a主項目);
+                        blItem.項目名 = "誤訳訂正番号";
                         blItem.ガイド = "";
                         blItemList.Add(blItem);
 
@@ -3410,7 +3410,7 @@ namespace BibliographicLint.BLint
                             }
                             else
                             {
-                                blItem.m_blparagraph.AddComment(blItem1.記載領域, applicantCd.m_tj.m_result.errorMessage, Microsoft.Office.Interop.Word.WdColor.wdColorRed);
+                                blItem1.m_blparagraph.AddComment(blItem1.記載領域, applicantCd.m_tj.m_result.errorMessage, Microsoft.Office.Interop.Word.WdColor.wdColorRed);
                             }
                         }
                     }
@@ -3426,7 +3426,7 @@ namespace BibliographicLint.BLint
             if (blItem2 != null && blItem2.記載領域 != null && blItem2.記載領域.Shading.BackgroundPatternColor != Microsoft.Office.Interop.Word.WdColor.wdColorLightYellow && blItem2.記載領域.Shading.BackgroundPatternColor != Microsoft.Office.Interop.Word.WdColor.wdColorLightTurquoise)
             {
                 // Fee payment documents skip the reverse lookup by name.
-                if (m_書類名 == "特許料納付書" || m_書類名 == "特許料納付書（補充）" || m_書類名 == "特許料納付書（設定併合）" || m_書類名 == "実用新案登録料納付書" || m_書類名 == "実用新案登録料納付書（補充）")
+                if (m_書類名 == "特許料納付書" || m_書類名 == "特許料納付書（設定補充）" || m_書類名 == "特許料納付書（補充）" || m_書類名 == "特許料納付書（設定併合）" || m_書類名 == "実用新案登録料納付書" || m_書類名 == "実用新案登録料納付書（補充）")
                 {
                 }
                 else
