@@ -8,7 +8,7 @@ namespace BibliographicLint.WrapJpoApi
     /// <summary>
     /// Looks up one case from free text holding a patent, design or trademark application number,
     /// or a registration number, and exposes its progress data. Callers check m_error against
-    /// e_NONE first; every accessor returns "" or false when it is not e_NONE.
+    /// e_NONE first; every accessor returns "" or false when it is not e_NONE or m_data is null.
     /// </summary>
     public class AppProgress : IDisposable
     {
@@ -156,8 +156,7 @@ namespace BibliographicLint.WrapJpoApi
         {
             try
             {
-                // Starts as e_NETWORK, so text matching no pattern, or an exception before any
-                // lookup, never reads as success.
+                // Starts as e_NETWORK, so text matching no pattern never reads as success.
                 m_error = e_NETWORK;
                 m_tj = null;
                 m_dtj = null;
@@ -366,6 +365,8 @@ namespace BibliographicLint.WrapJpoApi
             }
             catch (System.Exception ex)
             {
+                // A reply that could not be read is no success, even after a successful lookup.
+                m_error = e_CONTENT;
             }
         }
         /// <summary>
@@ -376,7 +377,7 @@ namespace BibliographicLint.WrapJpoApi
         public string attorneyList()
         {
             string info = "";
-            if (m_error == e_NONE)
+            if (m_error == e_NONE && m_data != null)
             {
                 for (int i = 0; i < m_data.applicantAttorney.Length; i++)
                 {
@@ -416,7 +417,7 @@ namespace BibliographicLint.WrapJpoApi
         public string applicantList()
         {
             string info = "";
-            if (m_error == e_NONE)
+            if (m_error == e_NONE && m_data != null)
             {
                 for (int i = 0; i < m_data.applicantAttorney.Length; i++)
                 {
@@ -461,7 +462,7 @@ namespace BibliographicLint.WrapJpoApi
         /// </summary>
         public string AttorneyCd(string attorneyCd)
         {
-            if (m_error == e_NONE)
+            if (m_error == e_NONE && m_data != null)
             {
                 // Narrowed so that a code typed in full-width digits still matches.
                 attorneyCd = attorneyCd = Strings.StrConv(attorneyCd, VbStrConv.Narrow);
@@ -502,7 +503,7 @@ namespace BibliographicLint.WrapJpoApi
         /// </summary>
         public string Attorney(string attorney)
         {
-            if (m_error == e_NONE)
+            if (m_error == e_NONE && m_data != null)
             {
                 attorney = attorney.Replace(" ", "").Replace("　", ""); 
                 for (int i = 0; i < m_data.applicantAttorney.Length; i++)
@@ -541,7 +542,7 @@ namespace BibliographicLint.WrapJpoApi
         /// </summary>
         public string ApplicantCd(string applicantCd)
         {
-            if (m_error == e_NONE)
+            if (m_error == e_NONE && m_data != null)
             {
                 applicantCd = applicantCd = Strings.StrConv(applicantCd, VbStrConv.Narrow);
                 for (int i = 0; i < m_data.applicantAttorney.Length; i++)
@@ -570,7 +571,7 @@ namespace BibliographicLint.WrapJpoApi
         /// </summary>
         public string Applicant(string applicant)
         {
-            if (m_error == e_NONE)
+            if (m_error == e_NONE && m_data != null)
             {
                 applicant = applicant.Replace(" ", "").Replace("　", ""); 
                 for (int i = 0; i < m_data.applicantAttorney.Length; i++)
@@ -601,7 +602,7 @@ namespace BibliographicLint.WrapJpoApi
         /// </summary>
         public bool isOAdocumentNumber(string documentNumber)
         {
-            if (m_error == e_NONE)
+            if (m_error == e_NONE && m_data != null)
             {
                 documentNumber = Strings.StrConv(documentNumber, VbStrConv.Narrow);
                 if (m_data.bibliographyInformation.Length > 0
@@ -648,7 +649,7 @@ namespace BibliographicLint.WrapJpoApi
         /// </summary>
         public string OAdocument(string documentNumber)
         {
-            if (m_error == e_NONE)
+            if (m_error == e_NONE && m_data != null)
             {
                 documentNumber = Strings.StrConv(documentNumber, VbStrConv.Narrow);
                 if (m_data.bibliographyInformation.Length > 0
@@ -695,7 +696,7 @@ namespace BibliographicLint.WrapJpoApi
         /// </summary>
         public string OAdocumentNumber()
         {
-            if (m_error == e_NONE)
+            if (m_error == e_NONE && m_data != null)
             {
                 if (m_data.bibliographyInformation.Length >= 4
                     && m_data.bibliographyInformation[3].documentList.Length > 0)

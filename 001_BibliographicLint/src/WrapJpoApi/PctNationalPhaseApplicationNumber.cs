@@ -63,6 +63,8 @@ namespace BibliographicLint.WrapJpoApi
             }
             catch (System.Exception ex)
             {
+                // A number or reply that could not be read is no success.
+                m_error = e_CONTENT;
             }
         }
         protected virtual void Dispose(bool disposing)
