@@ -972,15 +972,15 @@ namespace BibliographicLint.BLint
 
         public PatDocument(Microsoft.Office.Interop.Word.Document aDocument)
         {
-            // The tracking flag is always recorded, but wDocument is assigned only when tracking
-            // is off. Callers can tell the two cases apart through TrackRevisions.
+            // The tracking flag is recorded for callers; eraseMarker and 垂直タブを改行に also
+            // return at once while tracking is on.
             this.TrackRevisions = aDocument.TrackRevisions;
+            this.wDocument = aDocument;
             if (aDocument.TrackRevisions)
             {
                 MessageBox.Show("変更履歴の記録をオフしてくたさい");
                 return;
             }
-            this.wDocument = aDocument;
         }
 
         public void eraseMarker()
