@@ -45,6 +45,8 @@ namespace BibliographicLint.BLint
             // A Word paragraph ends in \r, and a table cell's text ends with \a. These are trimmed
             // so that the extracted text does not include them.
             char[] ctrlstr = { '\r', '\t', '\a' };
+            // Offsets found in the trimmed text are moved past what was trimmed from its start.
+            int lead = wParagraph.Range.Text.Length - wParagraph.Range.Text.TrimStart(ctrlstr).Length;
 
             //JIS文字属性のクリア
             this.全体不正文字 = "";
@@ -64,7 +66,7 @@ namespace BibliographicLint.BLint
                 if (this.checkJIS.IsJISX0208(this.全体) == false)
                 {
                     this.全体不正文字 = this.checkJIS.m_errorTarget;
-                    this.全体不正文字領域 = this.SetText2Rng(wParagraph.Range, checkJIS.m_errorPos, this.全体不正文字);
+                    this.全体不正文字領域 = this.SetText2Rng(wParagraph.Range, lead + checkJIS.m_errorPos, this.全体不正文字);
                 }
             }
             else
@@ -79,12 +81,12 @@ namespace BibliographicLint.BLint
                     //Range.Text：テキストで見るBug対処
                     //※明細書の項目と本文の間がタブ記号でないと選択範囲がずれる。
                     StringInfo subItem = new System.Globalization.StringInfo(data.Substring(0, match.Groups["item"].Index));
-                    this.項目領域 = this.SetText2Rng(wParagraph.Range, subItem.LengthInTextElements, this.項目);
+                    this.項目領域 = this.SetText2Rng(wParagraph.Range, lead + subItem.LengthInTextElements, this.項目);
 
                     this.記載 = match.Groups["contents"].Value;
                     //Range.Text：テキストで見るBug対処
                     StringInfo subCont = new System.Globalization.StringInfo(data.Substring(0, match.Groups["contents"].Index));
-                    this.記載領域 = this.SetText2Rng(wParagraph.Range, subCont.LengthInTextElements, this.記載);
+                    this.記載領域 = this.SetText2Rng(wParagraph.Range, lead + subCont.LengthInTextElements, this.記載);
                 }
                 else
                 {
@@ -99,7 +101,7 @@ namespace BibliographicLint.BLint
                 if (this.checkJIS.IsJISX0208(this.全体) == false)
                 {
                     this.全体不正文字 = this.checkJIS.m_errorTarget;
-                    this.全体不正文字領域 = this.SetText2Rng(wParagraph.Range, checkJIS.m_errorPos, this.全体不正文字);
+                    this.全体不正文字領域 = this.SetText2Rng(wParagraph.Range, lead + checkJIS.m_errorPos, this.全体不正文字);
                 }
             }
         }
