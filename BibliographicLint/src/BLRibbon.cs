@@ -18,7 +18,7 @@ namespace BibliographicLint
         private void BLRibbon_Load(object sender, RibbonUIEventArgs e)
         {
             m_version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
-            m_appName = Assembly.GetExecutingAssembly().GetName().Name.ToString();
+            m_appName = Assembly.GetExecutingAssembly().GetName().Name;
         }
 
         /// <summary>

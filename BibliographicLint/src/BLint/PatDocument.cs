@@ -179,7 +179,7 @@ namespace BibliographicLint.BLint
                 range.Shading.BackgroundPatternColor = wdColor;
                 // The comment author is set to this assembly's name, so the lint's comments can be
                 // told apart from people's.
-                wDocument.Comments.Add(range, msg).Author = Assembly.GetExecutingAssembly().GetName().Name.ToString();
+                wDocument.Comments.Add(range, msg).Author = Assembly.GetExecutingAssembly().GetName().Name;
             }
         }
 
@@ -802,7 +802,7 @@ namespace BibliographicLint.BLint
             {
                 return false;
             }
-            int wNo = (int)target[0];
+            int wNo = target[0];
 
             //0xA0：ノーブレークスペース
             if (wNo <= 0x7E | wNo == 0xA0)
@@ -829,8 +829,8 @@ namespace BibliographicLint.BLint
 
             //ISO-2022-JP
             //文字開始(0x1B,0x24,0x42) + 2バイト + 文字終了(0x1B,0x28,0x42)
-            int kuten = (int)targetBytes[3] - 0x20; //区点分割
-            int tenten = (int)targetBytes[4] - 0x20;
+            int kuten = targetBytes[3] - 0x20; //区点分割
+            int tenten = targetBytes[4] - 0x20;
             switch (kuten)
             {
                 case (1):
@@ -1066,7 +1066,6 @@ namespace BibliographicLint.BLint
             }
             else if (dlgResult == DialogResult.OK)
             {
-                int rest = (int)wprogressForm.Result;
                 r = true;
             }
             wprogressForm.Dispose();
@@ -1078,7 +1077,6 @@ namespace BibliographicLint.BLint
             BackgroundWorker wRefresh = (BackgroundWorker)sender;
 
             string strProgress = "";
-            int wb = (int)e.Argument;
 
             int iTime1 = Environment.TickCount;
 

@@ -465,7 +465,7 @@ namespace BibliographicLint.WrapJpoApi
             if (m_error == e_NONE && m_data != null)
             {
                 // Narrowed so that a code typed in full-width digits still matches.
-                attorneyCd = attorneyCd = Strings.StrConv(attorneyCd, VbStrConv.Narrow);
+                attorneyCd = Strings.StrConv(attorneyCd, VbStrConv.Narrow);
                 for (int i = 0; i < m_data.applicantAttorney.Length; i++)
                 {
                     switch (m_data.applicantAttorney[i].applicantAttorneyCd.Substring(0, 1))
@@ -544,7 +544,7 @@ namespace BibliographicLint.WrapJpoApi
         {
             if (m_error == e_NONE && m_data != null)
             {
-                applicantCd = applicantCd = Strings.StrConv(applicantCd, VbStrConv.Narrow);
+                applicantCd = Strings.StrConv(applicantCd, VbStrConv.Narrow);
                 for (int i = 0; i < m_data.applicantAttorney.Length; i++)
                 {
                     switch (m_data.applicantAttorney[i].applicantAttorneyCd.Substring(0, 1))
