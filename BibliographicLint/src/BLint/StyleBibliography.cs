@@ -103,7 +103,6 @@ namespace BibliographicLint.BLint {
 			int n;
 			List<int> scoreList = new List<int>();
 			StyleSubBibliography subBib = null;
-			scoreList.Clear();
 			// With no templates there is nothing to score, and the caller gets a null item list.
 			if (blItemList2.Count == 0) return null;
 			//	参照リストと同じ項目リストを取得する

@@ -2766,7 +2766,6 @@ namespace BibliographicLint.BLint
         {
             List<int> scoreList = new List<int>();
             StyleSubBibliography subBibo = null;
-            scoreList.Clear();
             // A heading that SetBlList did not recognise has no alternatives at all.
             if (blItemList2.Count == 0)
             {
@@ -2906,7 +2905,6 @@ namespace BibliographicLint.BLint
                 return null;
             }
             int index = 0;
-            index = 0;
             // The first layout with the top score wins, so on a tie the earlier alternative in
             // blItemList2 is chosen. Reordering alternatives in SetBlList therefore changes which
             // one wins ties. m_myScore keeps the winning score for a parent that is scoring this
@@ -3584,8 +3582,7 @@ namespace BibliographicLint.BLint
                 {
                     // An account error and every other failure both return false, so the caller
                     // falls back to CheckAttorneyByCd in either case.
-                    int error = appProgress.m_error;
-                    if (error == appProgress.e_ACCOUNT)
+                    if (appProgress.m_error == appProgress.e_ACCOUNT)
                     {
                         return false;
                     }
@@ -3797,7 +3794,7 @@ namespace BibliographicLint.BLint
         {
             for (int i = blItemList.Count - 1; i > 0; i--)
             {
-                if (blItemList[i].m_blparagraph != null && blItemList[i].項目パターン == a項目 && blItemList[i].m_blparagraph != null)
+                if (blItemList[i].m_blparagraph != null && blItemList[i].項目パターン == a項目)
                 {
                     return blItemList[i];
                 }
