@@ -209,14 +209,14 @@ namespace BibliographicLint.BLint {
 			return result;
 		}
 		//	個々の文章を処理する
-		public void CheckItemList(List<BlParagraph> aBlParapgraphs) {
+		public void CheckItemList(List<BlParagraph> aBlParagraphs) {
 
 			// The numbering counters restart for each document.
 			m_段落番号 = 0;
 			m_数番号 = 0;
 			m_化番号 = 0;
 			m_表番号 = 0;
-			foreach (BlParagraph bl in aBlParapgraphs) {
+			foreach (BlParagraph bl in aBlParagraphs) {
 				CheckItem (bl);
 			}
 		}
@@ -294,7 +294,7 @@ namespace BibliographicLint.BLint {
 							blParagraph.AddComment(blParagraph.記載領域, this.blItem.ガイド, WdColor.wdColorRed);
 						}
 					}
-					CheckItemDetal( this.blItem);
+					CheckItemDetail(this.blItem);
 					if (this.blItem.親項目) {
 						this.subBibliography = new StyleSubBibliography(blParagraph.項目, this,true);
 						if (this.subBibliography.m_主項目.Length > 0) {
@@ -322,7 +322,7 @@ namespace BibliographicLint.BLint {
 			return true;
 		}
 
-		private void CheckItemDetal(BlItem　blItem) {
+		private void CheckItemDetail(BlItem blItem) {
 			switch(blItem.項目) {
 				case "【出願番号】":
 					if (blItem != null) {

@@ -2743,7 +2743,7 @@ namespace BibliographicLint.BLint
                 //指定文節のコメントを作成することを防ぐため、順序に意味を持たせる必要がある。
                 GetItemsAndDup();
                 CheckItemList();
-                CheckItemsDetal();
+                CheckItemsDetail();
                 CheckMandatory();
             }
 
@@ -2920,7 +2920,7 @@ namespace BibliographicLint.BLint
 
         /// <summary>
         /// Binds every gathered paragraph to an item of the chosen layout. CheckItemList,
-        /// CheckItemsDetal and CheckMandatory all depend on these bindings.
+        /// CheckItemsDetail and CheckMandatory all depend on these bindings.
         /// </summary>
         private void GetItemsAndDup()
         {
@@ -3082,7 +3082,7 @@ namespace BibliographicLint.BLint
         /// Cross-checks between items and online lookups. It runs after CheckItemList, so its
         /// comments and colours are added after the per-item ones.
         /// </summary>
-        private void CheckItemsDetal()
+        private void CheckItemsDetail()
         {
             BlParagraph blPara;
             BlItem blItem1;
