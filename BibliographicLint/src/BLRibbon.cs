@@ -28,9 +28,9 @@ namespace BibliographicLint
         private void buttonBLint_Click(object sender, RibbonControlEventArgs e)
         {
 
-            Auth cAP = new Auth();
+            Auth auth = new Auth();
 
-            if (cAP.DoAuth(m_appName, m_version) == true)
+            if (auth.DoAuth(m_appName, m_version) == true)
             {
                 // Cleanup and check use separate PatDocument instances, so the check reads the
                 // document only after the first instance has been disposed.
@@ -54,11 +54,11 @@ namespace BibliographicLint
             }
             else
             {
-                MessageBox.Show(cAP.m_errorMessage + "AppLintのユーザ認証に失敗しました");
+                MessageBox.Show(auth.m_errorMessage + "AppLintのユーザ認証に失敗しました");
             }
             // Disposed on both the success and failure paths, but an exception thrown above skips
             // this call.
-            cAP.Dispose();
+            auth.Dispose();
         }
 
         private void buttonAccount_Click(object sender, RibbonControlEventArgs e)
