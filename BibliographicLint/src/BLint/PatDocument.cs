@@ -805,7 +805,7 @@ namespace BibliographicLint.BLint
             int wNo = target[0];
 
             //0xA0：ノーブレークスペース
-            if (wNo <= 0x7E | wNo == 0xA0)
+            if (wNo <= 0x7E || wNo == 0xA0)
             {
                 return true;
             }
@@ -833,13 +833,13 @@ namespace BibliographicLint.BLint
             int tenten = targetBytes[4] - 0x20;
             switch (kuten)
             {
-                case (1):
+                case 1:
                     if (1 <= tenten && tenten <= 94)
                     {
                         return true;
                     }
                     break;
-                case (2):
+                case 2:
                     if (1 <= tenten && tenten <= 0xE)
                     {
                         return true;
@@ -861,7 +861,7 @@ namespace BibliographicLint.BLint
                         return true;
                     }
                     break;
-                case (3):
+                case 3:
                     if (0x10 <= tenten && tenten <= 0x19)
                     {
                         return true;
@@ -875,19 +875,19 @@ namespace BibliographicLint.BLint
                         return true;
                     }
                     break;
-                case (4):
+                case 4:
                     if (1 <= tenten && tenten <= 0x53)
                     {
                         return true;
                     }
                     break;
-                case (5):
+                case 5:
                     if (1 <= tenten && tenten <= 0x56)
                     {
                         return true;
                     }
                     break;
-                case (6):
+                case 6:
                     if (1 <= tenten && tenten <= 0x18)
                     {
                         return true;
@@ -897,7 +897,7 @@ namespace BibliographicLint.BLint
                         return true;
                     }
                     break;
-                case (7):
+                case 7:
                     if (1 <= tenten && tenten <= 0x21)
                     {
                         return true;
@@ -907,7 +907,7 @@ namespace BibliographicLint.BLint
                         return true;
                     }
                     break;
-                case (8):
+                case 8:
                     if (1 <= tenten && tenten <= 0x20)
                     {
                         return true;
